@@ -1,0 +1,45 @@
+namespace ZenriVio.Properties
+{
+    [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [System.Diagnostics.DebuggerNonUserCode]
+    internal class Resources
+    {
+        private static System.Resources.ResourceManager resourceMan;
+
+        private static System.Globalization.CultureInfo resourceCulture;
+
+        internal Resources()
+        {
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                {
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("ZenriVio.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static System.Globalization.CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static System.Drawing.Icon DalraDor
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("DalraDor", resourceCulture);
+                return (System.Drawing.Icon)obj;
+            }
+        }
+    }
+}
