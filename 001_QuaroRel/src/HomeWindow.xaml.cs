@@ -32,7 +32,7 @@ namespace QuaroRel
             {
                 WindowStartupLocation = WindowStartupLocation.CenterScreen;
             }
-            labelCopyright.Content = Constants.copyright + "  -  All Rights Reserved";
+            labelCopyright.Content = MMLibIdle.Constants.copyright + "  -  All Rights Reserved";
             labelTrademark.Content = "'Cedar Loom' and 'Idle Bird' are trademarks of Cedar Loom LLC";
             // analyse the commandline
             string[] argv = Environment.GetCommandLineArgs();
@@ -142,14 +142,14 @@ namespace QuaroRel
                 Thread.Sleep(interval);
             }
             imageFinale.Visibility = Visibility.Visible;
-            labelFinale.Content = Constants.finalMessage;
+            labelFinale.Content = MMLibIdle.Constants.finalMessage;
             // True only when the loop ran to the end rather than breaking.
             if (countdown > this.countdown)
             {
                 jobStatus.Value = 100;
             }
             System.Windows.Forms.Application.DoEvents();
-            Thread.Sleep(Constants.finalWait);
+            Thread.Sleep(MMLibIdle.Constants.finalWait);
             new UserRunConfig().Save(this);
             Mouse.OverrideCursor = null;
             if (doBeep)
@@ -173,7 +173,7 @@ namespace QuaroRel
                 return;
             }
             closeNow = true;
-            Shutdown.ExitApplication(this, 0);
+            Shutdown.ExitApplication(this, (int)exitCode);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace TelsaLor
             //set up window
             InitializeComponent();
             // trace
-            Variables.traceLocale = "HomeWindow";
+            ZenriVio.Variables.traceLocale = "HomeWindow";
             //start up stuff
             labelCopyright.Content = MMLibIdle.Constants.copyright + "  -  All Rights Reserved";
             labelTrademark.Content = "'DalraDor' and 'Idle Player' are trademarks of DalraDor LLC";
@@ -124,7 +124,21 @@ namespace TelsaLor
                 // wait a few seconds before leaving
                 System.Threading.Thread.Sleep(MMLibIdle.Constants.finalWait);
                 }
-            Shutdown.ExitApplication(this, 0);
+            Shutdown.ExitApplication(this, (int)exitCode);
+            }
+
+        private void Window_Rendered(object sender, EventArgs e)
+            {
+            ReadDalraDorMusic();
+            if(playlistFile.Count == 0)
+                return;
+            player = new WMPLib.WindowsMediaPlayer();
+            player.PlayStateChange += Player_PlayStateChange;
+            player.MediaError += Player_MediaError;
+            sliderVolume.Value = currentVolume;
+            started = true;
+            SetVolume();
+            PlayPlaylist(0);
             }
 
         private void ReadDalraDorMusic()

@@ -21,7 +21,7 @@ namespace MMLibIdle
 		public IdleBrowserParameters(Window parent, string keyword, string parameters)
 		{
 			InitializeComponent();
-			Variables.traceLocale = myName;
+			ZenriVio.Variables.traceLocale = myName;
 			ShowMessage("", true);
 			inParent = parent;
 			parameters = parameters.Trim();

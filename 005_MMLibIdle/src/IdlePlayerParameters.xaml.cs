@@ -37,7 +37,7 @@ namespace MMLibIdle
 		public IdlePlayerParameters(Window parent, string keyword, string parameters)
 		{
 			InitializeComponent();
-			Variables.traceLocale = myName;
+			ZenriVio.Variables.traceLocale = myName;
 			ShowMessage("", true);
 			inParent = parent;
 			parameters = parameters.Trim();

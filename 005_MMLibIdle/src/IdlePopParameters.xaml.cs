@@ -24,7 +24,7 @@ namespace MMLibIdle
 		public IdlePopParameters(Window parent, string keyword, string parameters)
 		{
 			InitializeComponent();
-			Variables.traceLocale = myName;
+			ZenriVio.Variables.traceLocale = myName;
 			ShowMessage("", true);
 			inParent = parent;
 			Uri imageUri = new Uri("pack://application:,,,/MMLibIdle;Component/Images/Icons/TelleVex40.png");

@@ -239,7 +239,7 @@ namespace ZenriVio
         /// <returns></returns>
         public static DateTime GetDatabaseUTCDateTime()
         {
-            DateTime clientDateTime = Constants.emptyDate;
+            DateTime clientDateTime = MMLibD.Constants.emptyDate;
 
             using (SqlConnection conn = new SqlConnection(Variables.mainConnectionString))
             {
@@ -362,8 +362,7 @@ namespace ZenriVio
                     break;
 
                 case "ADMIN":
-                    // The trailing space is kept in the result when no database name matches.
-                    desc1 = "Administration ";
+                    desc1 = "Administration";
                     break;
             }
 

@@ -32,17 +32,17 @@ namespace ZenriVio
                             // read as the main database. versionRelease and debugDisplay share one
                             // line unless the caller's strings carry breaks.
                             System.Windows.Forms.MessageBox.Show("Run Stats:\n\r" +
-                                                                 "Application:  " + EvroNo.Variables.applicationName + "\n\r" +
-                                                                 "Executable:  " + EvroNo.Variables.executableName + "\n\r" +
+                                                                 "Application:  " + MMLibW.Variables.applicationName + "\n\r" +
+                                                                 "Executable:  " + MMLibW.Variables.executableName + "\n\r" +
                                                                  versionRelease +
                                                                  debugDisplay + "\n\r" +
                                                                  "Build Date/Time:  " + appDate + "\n\r" +
                                                                  "Database (main):  " + Variables.databases[0].DatabaseName + "\n\r" +
                                                                  "DB Server (main):  " + Variables.databases[0].DatabaseServer + "\n\r" +
                                                                  "DB Purpose (main):  " + Variables.databases[0].DatabasePurpose + "\n\r" +
-                                                                 ZalnoLia.Constants.copyright + ". All Rights Reserved.\n\r" +
+                                                                 MMLibD.Constants.copyright + ". All Rights Reserved.\n\r" +
                                                                  "'DalraDor' and DalraDor Logos are trademarks of DalraDor LLC.\n\r",
-                                                                 EvroNo.Variables.executableName, System.Windows.Forms.MessageBoxButtons.OK,
+                                                                 MMLibW.Variables.executableName, System.Windows.Forms.MessageBoxButtons.OK,
                                                                  System.Windows.Forms.MessageBoxIcon.Asterisk);
 
                             // Cleared so a third Ctrl+M starts a new pair instead of showing the

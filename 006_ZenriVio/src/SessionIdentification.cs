@@ -16,13 +16,13 @@ namespace ZenriVio
             Variables.sessionCommon.CompanyId = Variables.companyId;
             Variables.sessionCommon.ServiceAccess = Variables.serviceAccess;
 
-            Variables.sessionCommon.ApplicationId = EvroNo.Variables.applicationId;
-            Variables.sessionCommon.ExecutableId = EvroNo.Variables.executableId;
+            Variables.sessionCommon.ApplicationId = MMLibW.Variables.applicationId;
+            Variables.sessionCommon.ExecutableId = MMLibW.Variables.executableId;
 
-            if (ZalnoLia.Variables.runSession == ZalnoLia.Constants.emptyDate)
+            if (MMLibD.Variables.runSession == MMLibD.Constants.emptyDate)
             {
-                ZalnoLia.Variables.runSession = System.DateTime.Now;
-                Variables.sessionCommon.RunSession = ZalnoLia.Variables.runSession;
+                MMLibD.Variables.runSession = System.DateTime.Now;
+                Variables.sessionCommon.RunSession = MMLibD.Variables.runSession;
             }
 
             // sessionCommon is updated only inside these blocks, so a value already set beforehand

@@ -97,7 +97,7 @@ namespace ZenriVio
         public static string mainDatabaseServer = "";
         public static string mainDatabasePurpose = "";
 
-        public static List<DatabaseModel> databases = new List<DatabaseModel>();
+        public static List<MMLibD.DatabaseModel> databases = new List<MMLibD.DatabaseModel>();
 
         public static string goldConnectionString = "";
         public static string goldDatabaseName = "";

@@ -1,0 +1,6 @@
+namespace QuaroRel
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace AldeTro
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}

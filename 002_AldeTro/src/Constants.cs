@@ -1,0 +1,7 @@
+namespace AldeTro
+{
+    public static class Constants
+    {
+        public const string executableName = "Idle Browser";
+    }
+}

@@ -1,0 +1,6 @@
+namespace TelleVex
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}

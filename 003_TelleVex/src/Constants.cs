@@ -1,0 +1,7 @@
+namespace TelleVex
+{
+    public static class Constants
+    {
+        public const string executableName = "Idle Apps";
+    }
+}

@@ -1,0 +1,6 @@
+namespace TelsaLor
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelsaLor
+{
+    public static class Constants
+    {
+        public const string executableName = "Idle Player";
+    }
+}
