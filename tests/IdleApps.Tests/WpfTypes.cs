@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 
 namespace IdleApps.Tests
@@ -12,15 +11,27 @@ namespace IdleApps.Tests
     /// when called) are loaded in WPF's place. Mono refuses an assembly marked as a reference
     /// assembly, so the mark's name is changed in the copy loaded here.
     /// </summary>
-    internal static class WpfTypes
+    public class WpfTypes
     {
-        [ModuleInitializer]
-        internal static void Register()
+        private static bool registered = false;
+
+        /// <summary> Test classes that use ZenriVio take this as their fixture. </summary>
+        public WpfTypes()
         {
+            if (registered) return;
+            registered = true;
             // Mono's own WindowsBase lacks types that WPF's other assemblies use, so the reference
             // one is loaded before anything binds Mono's.
             Load("WindowsBase");
             AppDomain.CurrentDomain.AssemblyResolve += (sender, args) => Load(new AssemblyName(args.Name).Name);
+            // ZenriVio reads the program's own file (Assembly.GetEntryAssembly), and the tests'
+            // domain has none: running this assembly's empty Main makes it the entry assembly.
+            if (Assembly.GetEntryAssembly() == null)
+                AppDomain.CurrentDomain.ExecuteAssembly(typeof(WpfTypes).Assembly.Location);
+        }
+
+        public static void Main()
+        {
         }
 
         private static Assembly Load(string name)
@@ -37,13 +48,5 @@ namespace IdleApps.Tests
             }
             return Assembly.Load(image);
         }
-    }
-}
-
-namespace System.Runtime.CompilerServices
-{
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
-    internal sealed class ModuleInitializerAttribute : Attribute
-    {
     }
 }
