@@ -26,20 +26,9 @@ namespace MMLibJ
     }
 
     /// <summary>
-    /// One database entry of the start file.
+    /// One database entry of the start file: the fields of the application's database model.
     /// </summary>
-    public class DatabaseModel
+    public class DatabaseModel : MMLibD.DatabaseModel
     {
-        public string Keyword { get; set; } = "";
-        public string AccessMethod { get; set; } = "";
-        public string DatabasePurpose { get; set; } = "";
-        public string DatabaseName { get; set; } = "";
-        public string DatabaseServer { get; set; } = "";
-        public string ConnectionString { get; set; } = "";
-        public string DatabaseDescription { get; set; } = "";
-        public string DescriptionFormatted { get; set; } = "";
-        public int Ix { get; set; } = 0;
-        public int Sequence { get; set; } = 0;
-        public bool Selected { get; set; } = false;
     }
 }
