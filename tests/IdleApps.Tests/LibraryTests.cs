@@ -161,7 +161,8 @@ namespace IdleApps.Tests
 
             Assert.True(spin.SpinMine("SpinApp", "7 30 beep", out string message, out string verbose), verbose);
             Assert.Contains("spinapp", message);
-            for (int wait = 0; wait < 100 && !File.Exists(file + ".args"); wait++) Thread.Sleep(50);
+            for (int wait = 0; wait < 100 && !(File.Exists(file + ".args") && new FileInfo(file + ".args").Length > 0); wait++)
+                Thread.Sleep(50);
             Assert.Equal("7 30 beep", File.ReadAllText(file + ".args").Trim());
 
             Assert.True(spin.Kill(out message, out verbose));
