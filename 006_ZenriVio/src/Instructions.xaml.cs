@@ -13,7 +13,6 @@ namespace ZenriVio {
         public Window inParent;
         public bool isFrozen = false;
 
-        private readonly string inKeyword;
         private readonly bool inChild;
         private SetupInstructionsModel instruction;
 
@@ -23,7 +22,6 @@ namespace ZenriVio {
         public Instructions(Window parent, string keyword, int applicationId, int executableId, bool child) {
             InitializeComponent();
             inParent = parent;
-            inKeyword = keyword;
             inChild = child;
             ShowInTaskbar = Variables.instructionsShowInTaskbar;
 
