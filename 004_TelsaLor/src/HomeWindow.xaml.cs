@@ -207,9 +207,12 @@ namespace TelsaLor
             // entry, or closes the player when there is none.
             if(NewState == 1)
                 {
-                if(playlistFile.Count > 0)
+                if(playIx + 1 < playlistFile.Count)
                     {
                     player = new WMPLib.WindowsMediaPlayer();
+                    player.PlayStateChange += Player_PlayStateChange;
+                    player.MediaError += Player_MediaError;
+                    SetVolume();
                     PlayPlaylist(1);
                     }
                 else
