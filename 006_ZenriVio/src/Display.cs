@@ -157,7 +157,7 @@ namespace ZenriVio
             // untouched.
             TextBlock wTextBlock = new TextBlock() { Text = inMessage, TextWrapping = TextWrapping.Wrap };
 
-            wTextBlock.TextWrapping = inTextBlock.TextWrapping;
+            if (inTextBlock.TextWrapping != TextWrapping.NoWrap) wTextBlock.TextWrapping = inTextBlock.TextWrapping;
             wTextBlock.FontFamily = inTextBlock.FontFamily;
             wTextBlock.FontStyle = inTextBlock.FontStyle;
             wTextBlock.FontWeight = inTextBlock.FontWeight;

@@ -99,14 +99,6 @@ namespace ZenriVio
 			string location = "ExportToCSVStart";
 			string action = "";
 
-			inSilentMode = silentMode;
-			inFileName = fileName;
-
-			if (!string.IsNullOrEmpty(delimiter))
-				inDelimeter = delimiter;
-			if (!string.IsNullOrEmpty(textQualifier))
-				inTextQualifier = textQualifier;
-
 			try
 			{
 				action = "checkStarted";
@@ -115,6 +107,14 @@ namespace ZenriVio
 				// truncated again.
 				if (exportStarted)
 					throw new ArgumentException("CSV writing already started!");
+
+				inSilentMode = silentMode;
+				inFileName = fileName;
+
+				if (!string.IsNullOrEmpty(delimiter))
+					inDelimeter = delimiter;
+				if (!string.IsNullOrEmpty(textQualifier))
+					inTextQualifier = textQualifier;
 
 				action = "exportType";
 

@@ -67,7 +67,7 @@ namespace ZenriVio
         {
             string whatsMyIP = "";
             // There is no try here, so a network or service failure throws to the caller.
-            whatsMyIP = new WebClient().DownloadString("https://api.ipify.org");
+            using (var client = new WebClient()) whatsMyIP = client.DownloadString("https://api.ipify.org");
             return whatsMyIP;
         }
     }

@@ -9,7 +9,7 @@ namespace ZenriVio
     public class InstructionsWebCall
     {
         /// <summary>
-        /// Calls webEndpoint + "/" + function + "?Json=" + rawJson. Returns true only if no error
+        /// Calls webEndpoint + "/" + function + "?Json=" + rawJson, URL-encoded. Returns true only if no error
         /// is reported and the body is non-empty; any exception returns false.
         /// </summary>
         public static bool Service(string function, string rawJson, out string outResponse)
@@ -22,7 +22,7 @@ namespace ZenriVio
                 client.endPoint = MMLibW.Constants.webEndpoint;
                 bool isError;
                 string status;
-                client.endPoint += "/" + function + "?Json=" + rawJson;
+                client.endPoint += "/" + function + "?Json=" + Uri.EscapeDataString(rawJson);
 
                 outResponse = client.GetRequest("", "", out isError, out status);
 

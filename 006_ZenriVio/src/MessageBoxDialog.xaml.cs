@@ -73,7 +73,7 @@ namespace ZenriVio
                 // Hidden rather than Collapsed, so the hidden buttons keep their slots in the
                 // panel.
                 buttonOK.Visibility = Visibility.Hidden;
-                buttonOK.Focus();
+                buttonYes.Focus();
             }
             else
             {

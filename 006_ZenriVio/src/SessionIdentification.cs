@@ -81,7 +81,8 @@ namespace ZenriVio
             try
 
             {
-                string ipAddress = new System.Net.WebClient().DownloadString("http://icanhazip.com");
+                string ipAddress;
+                using (var client = new System.Net.WebClient()) ipAddress = client.DownloadString("http://icanhazip.com");
                 ipAddress = ipAddress.Replace("\n", "");
 
                 // Caps the stored text at 255 characters.

@@ -151,9 +151,8 @@ namespace ZenriVio {
                     std4 + "\n" + std5 + " " + std6 + "\n" + std7 + " " + std8 + "\n" + std9 + " " + std10;
                 MessageBox.Show(std11);
                 startReturn.FailedLocation = "(MM2301)-(" + (i+1).ToString() + ")";
-                // message still holds whatever the start file reader returned, not the database
-                // error text shown above.
-                startReturn.FailedMessage = message;
+                // The caller gets the database error text shown above.
+                startReturn.FailedMessage = std11;
                 aWave.Kill(); 
                 return (startReturn);
             }

@@ -66,7 +66,7 @@ namespace ZenriVio
 
             // If a keyword appears twice, the later entry overwrites the earlier one.
             foreach (PreferencesModel ppm in Preferences.preferencesList)
-                UpdatePreferences(ppm.Keyword, ppm.Value, out debugMsg);
+                UpdatePreferences(ppm.Keyword, ppm.Value, out _);
 
             // Values that fail to parse are counted and logged but do not make Load fail. Only a
             // failed read returns false.

@@ -49,11 +49,11 @@ namespace ZenriVio
 
             // startupOptions is not cleared here, so calling this again appends the same options a
             // second time.
-            if (Variables.startupOption1 != "") Variables.startupOptions.Add(sfm.Option1);
-            if (Variables.startupOption2 != "") Variables.startupOptions.Add(sfm.Option2);
-            if (Variables.startupOption3 != "") Variables.startupOptions.Add(sfm.Option3);
-            if (Variables.startupOption4 != "") Variables.startupOptions.Add(sfm.Option4);
-            if (Variables.startupOption5 != "") Variables.startupOptions.Add(sfm.Option5);
+            if (Variables.startupOption1 != "") Variables.startupOptions.Add(Variables.startupOption1);
+            if (Variables.startupOption2 != "") Variables.startupOptions.Add(Variables.startupOption2);
+            if (Variables.startupOption3 != "") Variables.startupOptions.Add(Variables.startupOption3);
+            if (Variables.startupOption4 != "") Variables.startupOptions.Add(Variables.startupOption4);
+            if (Variables.startupOption5 != "") Variables.startupOptions.Add(Variables.startupOption5);
 
             // Both lists start empty and grow together, so index i refers to the same entry in
             // databases and Variables.databases.

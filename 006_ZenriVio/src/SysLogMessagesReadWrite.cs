@@ -141,7 +141,7 @@ namespace ZenriVio
                     messageTrimmedInd = false,
                     queryTrimmedInd = false;
 
-            if (model.Message.Length > 4000)
+            if (model.Message.Length > 4000 && System.Diagnostics.Debugger.IsAttached)
             {
                 MessageBox.Show(model.Message);
                 System.Diagnostics.Debugger.Break();

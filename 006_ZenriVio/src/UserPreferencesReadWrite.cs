@@ -145,7 +145,7 @@ namespace ZenriVio
                         "WHERE [ApplicationId] IN (0, @ApplicationId) " +
                         "AND [ExecutableId] IN (0, @ExecutableId) " +
                         "AND [Keyword] = @Keyword " +
-                        "ORDER BY [ApplicationId], [ExecutableId]; ";
+                        "ORDER BY [ApplicationId], [ExecutableId], [Sort]; ";
 
                     cmd2.Parameters.AddWithValue("@CompanyId", Variables.companyId);
                     // The defaults of -1 are passed straight through. Only scope-0 rows then

@@ -56,7 +56,7 @@ namespace ZenriVio
             try
             {
                 string      l;
-                StreamReader file = new StreamReader(fileName);
+                using StreamReader file = new StreamReader(fileName);
                 while ((l = file.ReadLine()) != null)
                 {
                     // Splits at the first "=", so a value may itself contain "=". A line with no

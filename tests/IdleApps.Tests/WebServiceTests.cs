@@ -110,5 +110,18 @@ namespace IdleApps.Tests
             Assert.False(call.MusicService("unknown", ref music));
             Assert.Equal("Songs", music.Music.MusicKeyword);
         }
+
+        [Fact]
+        public void AKeywordWithAnAmpersandReachesTheMusicService()
+        {
+            server.Stop();
+            string data = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            File.WriteAllText(data, "{ \"Music\": [ { \"MusicKeyword\": \"rock&roll\", \"FileOrURL\": \"rock.mp3\" } ] }");
+            server = TestSupport.StartWebService(data);
+
+            var music = new WebServiceMusicReturnModel();
+            Assert.True(new MMLibIdle.WebCall().MusicService("rock&roll", ref music));
+            Assert.Equal("rock.mp3", music.Music.FileOrURL);
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace IdleApps.Tests
             Assert.Equal(7, Variables.companyId);
             Assert.Equal("basic", Variables.accountPlan);
             Assert.Equal("one", Variables.startupOption1);
-            Assert.Equal(new[] { " one ", "three" }, Variables.startupOptions);
+            Assert.Equal(new[] { "one", "three" }, Variables.startupOptions);
             Assert.Equal(new[] { "DEV", "ADMIN", "WEB" }, Variables.databases.Select(d => d.DatabasePurpose));
             Assert.Equal("(Development Batch Database)", Variables.databases[0].DescriptionFormatted);
             Assert.Equal("Administration Master Database", Variables.databases[1].DatabaseDescription);
@@ -149,6 +149,14 @@ namespace IdleApps.Tests
             string log = TestSupport.Log(keyword);
             Assert.Contains("Exception @ Here and There (sys)", log);
             Assert.Single(log.Split('\n'), line => line.EndsWith("something failed"));
+
+            // A message over 4000 characters is cut, and shows no dialog outside silent mode.
+            Variables.runSilentRunDeep = false;
+            try { ZenriVio.LogMessage.Log(new LogMessageModel { Location = "Here", Message = new string('x', 4001) }); }
+            finally { Variables.runSilentRunDeep = true; }
+            log = TestSupport.Log(keyword);
+            Assert.Contains(new string('x', 4000), log);
+            Assert.DoesNotContain(new string('x', 4001), log);
         }
 
         [Fact]
