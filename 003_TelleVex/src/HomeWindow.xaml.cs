@@ -319,11 +319,13 @@ namespace TelleVex
 				if (verbose == "") ShowMessage(message);
 				else ShowMessage(verbose);
 			}
-			else ShowMessage(message, false);
-			// The app is recorded even when SpinMine returns false, so Kill can still find it by
-			// keyword.
-			spins.Add(spinOff);
-			tasks.Add(keyword);
+			else
+			{
+				ShowMessage(message, false);
+				// Only a started app is recorded, so Kill finds the running one by keyword.
+				spins.Add(spinOff);
+				tasks.Add(keyword);
+			}
 		}
 		/// <summary>
 		/// Only the first entry with a matching keyword is used. If an app was launched twice, the
