@@ -9,8 +9,8 @@ namespace ZenriVio
     public class InstructionsWebCall
     {
         /// <summary>
-        /// Calls webEndpoint + "/" + function + "?Json=" + rawJson, URL-encoded. Returns true only if no error
-        /// is reported and the body is non-empty; any exception returns false.
+        /// Calls webEndpoint + "/" + function + "?Json=" + rawJson, URL-encoded. Returns true only
+        /// if no error is reported and the body is non-empty; any exception returns false.
         /// </summary>
         public static bool Service(string function, string rawJson, out string outResponse)
         {
