@@ -57,16 +57,16 @@ namespace ZenriVio
                 width = System.Windows.Forms.Screen.AllScreens[0].WorkingArea.Width;
 
             double
-                    heigth = SystemParameters.PrimaryScreenHeight;
+                    height = SystemParameters.PrimaryScreenHeight;
             if (monitors > 1)
-                heigth = System.Windows.Forms.Screen.AllScreens[0].WorkingArea.Height;
+                height = System.Windows.Forms.Screen.AllScreens[0].WorkingArea.Height;
 
             // Pulled back from the right and bottom edges first, then clamped to 0, so a target
             // wider than the screen starts at 0.
             if (target.Left + target.Width > width) target.Left = width - target.Width;
             if (target.Left < 0) target.Left = 0;
 
-            if (target.Top + target.Height > heigth) target.Top = heigth - target.Height;
+            if (target.Top + target.Height > height) target.Top = height - target.Height;
             if (target.Top < 0) target.Top = 0;
         }
 
@@ -108,16 +108,16 @@ namespace ZenriVio
                 width = System.Windows.Forms.Screen.AllScreens[0].WorkingArea.Width;
             }
 
-            double heigth = SystemParameters.PrimaryScreenHeight;
+            double height = SystemParameters.PrimaryScreenHeight;
 
             if (monitors > 1)
             {
-                heigth = System.Windows.Forms.Screen.AllScreens[0].WorkingArea.Height;
+                height = System.Windows.Forms.Screen.AllScreens[0].WorkingArea.Height;
             }
 
             // Returns when both dimensions already fit. An oversized dimension is shrunk to the
             // screen and moved to 0. A window that fits but sits off screen is not moved.
-            if (target.Width < width && target.Height < heigth) return;
+            if (target.Width < width && target.Height < height) return;
 
             if (target.Width > width)
             {
@@ -125,29 +125,29 @@ namespace ZenriVio
                 target.Width = width;
             }
 
-            if (target.Height > heigth)
+            if (target.Height > height)
             {
                 target.Top = 0;
-                target.Height = heigth;
+                target.Height = height;
             }
         }
 
         //--------------------------------------------------------------------------
         public static bool CalculateTextBlock(string inMessage, TextBlock inTextBlock,
-            double InHorizMin, double InHorizMax, double inVertertMin, double inVertMax,
+            double inHorizMin, double inHorizMax, double inVertMin, double inVertMax,
             out double outWidth, out double outHeight, out string outError)
         {
             // Both sizes stay 0 whenever false is returned.
             outWidth = outHeight = 0;
             outError = "";
 
-            if (InHorizMin < 0 || InHorizMax < 0 || inVertertMin < 0 || inVertMax < 0)
+            if (inHorizMin < 0 || inHorizMax < 0 || inVertMin < 0 || inVertMax < 0)
             {
                 outError = "Min/Max sizes must be positive";
                 return (false);
             }
 
-            if (InHorizMin > InHorizMax || inVertertMin > inVertMax)
+            if (inHorizMin > inHorizMax || inVertMin > inVertMax)
             {
                 outError = "Min size bigger than max size";
                 return (false);
@@ -178,8 +178,8 @@ namespace ZenriVio
 
             wTextBlock.Width = textSize.Width;
 
-            if (wTextBlock.Width > InHorizMax) wTextBlock.Width = InHorizMax;
-            if (wTextBlock.Width < InHorizMin) wTextBlock.Width = InHorizMin;
+            if (wTextBlock.Width > inHorizMax) wTextBlock.Width = inHorizMax;
+            if (wTextBlock.Width < inHorizMin) wTextBlock.Width = inHorizMin;
 
             // Measuring at the clamped width with unlimited height gives the wrapped height, which
             // is clamped in turn. Text 1200 wide with a maximum of 780 wraps at 780.
@@ -189,7 +189,7 @@ namespace ZenriVio
             wTextBlock.Height = wTextBlock.ActualHeight;
 
             if (wTextBlock.Height > inVertMax) wTextBlock.Height = inVertMax;
-            if (wTextBlock.Height < inVertertMin) wTextBlock.Height = inVertertMin;
+            if (wTextBlock.Height < inVertMin) wTextBlock.Height = inVertMin;
 
             outWidth = wTextBlock.Width;
             outHeight = wTextBlock.Height;
