@@ -89,7 +89,6 @@ namespace ZenriVio {
             string appPath = Assembly.GetEntryAssembly().Location;
             string appName = Path.GetFileNameWithoutExtension(appPath);
             int procCount = Process.GetProcessesByName(appName).Count();
-            int procRowCount = Process.GetProcessesByName(appName).Length;
             // Unlike the simple driver, there is no override here: a second running copy always
             // stops startup.
             if (procCount > 1) {
@@ -142,12 +141,12 @@ namespace ZenriVio {
                 MMLibL.LogToFile.LogActivity("Database error (MM2301)-(" + (i+1).ToString() + ")");
                 string std1 = "The Database is not available, so this App will";
                 string std2 = "close. Correct the problem, then restart the App.";
-                string ad3 = "This application program will not open and run!";
+                string std3 = "This application program will not open and run!";
                 string std4 = "Possible causes are:";
                 string std5 = "1) The database is Stopped; your Admin must Start"; string std6 = "the Database";
                 string std7 = "2) If this is a network database, the network is"; string std8 = "unavailablecorrect; fix the Network connection";
                 string std9 = "3) Application files are inproperly modified;"; string std10 = "your Admin must restore them";
-                string std11 = std1 + " " + std2 + " " + ad3 + " " + 
+                string std11 = std1 + " " + std2 + " " + std3 + " " + 
                     std4 + "\n" + std5 + " " + std6 + "\n" + std7 + " " + std8 + "\n" + std9 + " " + std10;
                 MessageBox.Show(std11);
                 startReturn.FailedLocation = "(MM2301)-(" + (i+1).ToString() + ")";

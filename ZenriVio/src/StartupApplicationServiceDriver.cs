@@ -52,7 +52,6 @@ namespace ZenriVio {
             string appPath = Assembly.GetEntryAssembly().Location;
             string appName = Path.GetFileNameWithoutExtension(appPath);
             int procCount = Process.GetProcessesByName(appName).Count();
-            int procRowCount = Process.GetProcessesByName(appName).Length;
             // A second running copy always stops startup; there is no override for services.
             if (procCount > 1) {
                 message = "Another instance of this application is already running!";

@@ -57,7 +57,6 @@ namespace ZenriVio {
             // The count includes this process, so a value of 2 or more means another copy with the
             // same file name is running.
             int procCount = Process.GetProcessesByName(appName).Count();
-            int procRowCount = Process.GetProcessesByName(appName).Length;
             // When inDuplicateOK is true, extra copies are allowed and this check is skipped.
             if (!inDuplicateOK && procCount > 1) {
                 message = "Another instance of this application is already running!";
