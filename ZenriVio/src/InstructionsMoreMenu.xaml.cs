@@ -16,7 +16,7 @@ namespace ZenriVio {
         public bool isFrozen = false;
 
         private int inInstructionsId;
-        private string inIstructionTitle;
+        private string inInstructionTitle;
         public Window inParent;
 
         private List<SetupInstructionsMoreModel> moreInstructions = [];
@@ -42,7 +42,7 @@ namespace ZenriVio {
 
             inParent = parent;
             inInstructionsId = instructionsId;
-            inIstructionTitle = instructionTitle;
+            inInstructionTitle = instructionTitle;
 
             // Load here, but should call if refresh is needed
             sourceData.Content = "";
@@ -117,20 +117,20 @@ namespace ZenriVio {
             foreach (SetupInstructionsMoreModel row in moreInstructions) {
 
                 // Instructions or YouTube
-                int wi = 0;
-                Visibility iv = Visibility.Hidden;
-                int wy = 0;
-                Visibility yv = Visibility.Hidden;
-                string bt = "";
-                Brush bc = new SolidColorBrush(Color.FromArgb(255, 85, 68, 170)); // blue purple
+                int instructionsWidth = 0;
+                Visibility instructionsVisibility = Visibility.Hidden;
+                int youTubeWidth = 0;
+                Visibility youTubeVisibility = Visibility.Hidden;
+                string buttonText = "";
+                Brush buttonColor = new SolidColorBrush(Color.FromArgb(255, 85, 68, 170)); // blue purple
 
                 // Only YouTube entries show the second button. The other listed WhatIs kinds show
                 // no button at all, and any unlisted keyword shows the Instruction button.
                 switch (row.WhatIsKeyword) {
                     case "WhatIsYouTube":
-                        bt = "  YouTube  ";
-                        wy = 16;
-                        yv = Visibility.Visible;
+                        buttonText = "  YouTube  ";
+                        youTubeWidth = 16;
+                        youTubeVisibility = Visibility.Visible;
                         break;
                     case "WhatIsVideo":
                         break;
@@ -145,9 +145,9 @@ namespace ZenriVio {
                     case "WhatIsFlowchart":
                         break;
                     default:
-                        bt = "Instruction";
-                        wi = 16;
-                        iv = Visibility.Visible;
+                        buttonText = "Instruction";
+                        instructionsWidth = 16;
+                        instructionsVisibility = Visibility.Visible;
                         break;
                 }
 
@@ -161,8 +161,9 @@ namespace ZenriVio {
 
                 string r = row.WhatIsKeyword.Replace("WhatIs", "");
 
-                reportResult.Items.Add(new ReportFields { InstructionsWidth = wi, InstructionsVisibility = iv, YouTubeWidth = wy, YouTubeVisibility = yv, 
-                    ButtonText = bt, ButtonColor = bc, Sequence = row.Sequence, Name = n });
+                reportResult.Items.Add(new ReportFields { InstructionsWidth = instructionsWidth, InstructionsVisibility = instructionsVisibility,
+                    YouTubeWidth = youTubeWidth, YouTubeVisibility = youTubeVisibility,
+                    ButtonText = buttonText, ButtonColor = buttonColor, Sequence = row.Sequence, Name = n });
             }
         }
 
