@@ -56,8 +56,7 @@ namespace MMLibIdle
 			/*
 			 * Remove any dangling empy array entries.
 			 */
-			var arglist = new List<string>();
-			arglist = args.ToList();
+			var arglist = args.ToList();
 			// Repeated spaces leave empty entries. Walking backwards means RemoveAt does not shift
 			// entries not yet checked.
 			for(int i = arglist.Count-1;i >= 0;i--)

@@ -41,8 +41,7 @@ namespace ZenriVio
                 string returnedJson = "";
                 if (!InstructionsWebCall.Service("Instructions/Instruction", serializedJson, out returnedJson)) return false;
 
-                WebServiceInstructionReturnModel returnModel = new WebServiceInstructionReturnModel();
-                returnModel = JsonConvert.DeserializeObject<WebServiceInstructionReturnModel>(returnedJson);
+                WebServiceInstructionReturnModel returnModel = JsonConvert.DeserializeObject<WebServiceInstructionReturnModel>(returnedJson);
 
                 // A response without Instructions throws here and is reported as false.
                 model = (SetupInstructionsModel)returnModel.Instructions.Clone();
@@ -69,8 +68,7 @@ namespace ZenriVio
                 string returnedJson = "";
                 if (!InstructionsWebCall.Service("Instructions/MoreList", serializedJson, out returnedJson)) return false;
 
-                WebServiceInstructionReturnModel returnModel = new WebServiceInstructionReturnModel();
-                returnModel = JsonConvert.DeserializeObject<WebServiceInstructionReturnModel>(returnedJson);
+                WebServiceInstructionReturnModel returnModel = JsonConvert.DeserializeObject<WebServiceInstructionReturnModel>(returnedJson);
                 foreach (SetupInstructionsMoreModel fillModel in returnModel.MoreList) model.Add(fillModel);
                 return true;
             }
@@ -95,8 +93,7 @@ namespace ZenriVio
                 string returnedJson = "";
                 if (!InstructionsWebCall.Service("Instructions/MoreEntry", serializedJson, out returnedJson)) return false;
 
-                WebServiceInstructionReturnModel returnModel = new WebServiceInstructionReturnModel();
-                returnModel = JsonConvert.DeserializeObject<WebServiceInstructionReturnModel>(returnedJson);
+                WebServiceInstructionReturnModel returnModel = JsonConvert.DeserializeObject<WebServiceInstructionReturnModel>(returnedJson);
                 model = (SetupInstructionsMoreModel)returnModel.MoreEntry.Clone();
                 return true;
             }

@@ -30,9 +30,8 @@ namespace ZenriVio
             LogToFile.LogActivity("Preparing to shut down the application");
             LogToFile.LogActivity("");
 
-            UserRunConfig Config = new UserRunConfig();
             // Saved before the window hides, because Save reads its position and state.
-            Config.Save(caller);
+            new UserRunConfig().Save(caller);
 
             LogToFile.LogActivity("Session configuration is saved");
 
