@@ -284,7 +284,7 @@ namespace TelleVex
 		{
 		}
 
-		private void ButtonContactManyShow_Click(object sender, RoutedEventArgs e)
+		private void ButtonContactDalraDorShow_Click(object sender, RoutedEventArgs e)
 		{
 		}
 
